@@ -67,8 +67,8 @@ namespace math.Scripts.Pages
             {
                 ButtonSettingsBar.Click += OnButtonSettingsBarOnClick;
             }
-            // Starts at -1 rather than 0, so the first correct answer brings Score to 0, not 1.
-            Score = -1;
+            // Starts at 0, so the first correct answer fills the first item of the bar.
+            Score = 0;
 
         }
 
@@ -134,7 +134,7 @@ namespace math.Scripts.Pages
                                     FormulaSet.AnimateAnswer(CorrectAnswer);
                                     AnswerSet.HideAnswers();
                                 }
-                                ProgressBar.FillProgress(Score, true);
+                                ProgressBar.FillProgress((float)Score / ScoreToWin, true);
                                 if (Score != ScoreToWin)
                                 {
                                     // The returned action is handed back to the answer control; on
@@ -143,8 +143,7 @@ namespace math.Scripts.Pages
                                     return () => DelayInit(false, _correctAnswerDelay / 2f);
                                 }
                                 // Reset before the reward so the next round begins from zero; with
-                                // ScoreToWin 5 the bar fills on the fifth correct answer counted
-                                // from the -1 start.
+                                // ScoreToWin 5 the bar fills on the fifth correct answer.
                                 Score = 0;
                                 DelayInit(true, _correctAnswerDelay * 1.1f);
                                 _prizeShowing = true;
@@ -179,8 +178,6 @@ namespace math.Scripts.Pages
             _dispatcherTimer.Interval = TimeSpan.FromSeconds(delay);
             _dispatcherTimer.Tick += (sender, args) =>
                 {
-                    // A non-prize timer is not stopped here, so it keeps ticking until it is
-                    // replaced or its page is disabled.
                     if (!prize)
                     {
                         InitGame();

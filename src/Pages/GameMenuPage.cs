@@ -61,7 +61,7 @@ namespace math.Scripts.Pages
         protected override void Start()
         {
             base.Start();
-            if (((Application) EntryPoint.Current).LeapFrog)
+            if (((EntryPoint) EntryPoint.Current).LeapFrog)
             {
                 HomeButton.SetActive(false);
             }
@@ -75,7 +75,7 @@ namespace math.Scripts.Pages
 
         private void SetCheckMarks()
         {
-            var acts = OptionsProvider.GetCurrentRewardActivity();
+            var acts = Application.AppOptions.GetCurrentRewardActivity();
             if (acts == null)
             {
                 return;

@@ -24,7 +24,7 @@ namespace math.Scripts.Pages
             // Starts the delay first; the coroutine only navigates after DelayForReward, by which
             // time the activity has been recorded below.
             StartCoroutine(DelayedAction());
-            var acts = OptionsProvider.GetCurrentRewardActivity();
+            var acts = Application.AppOptions.GetCurrentRewardActivity();
             // Element 0 is not an activity index, as in the menu.
             acts.RemoveAt(0);
 

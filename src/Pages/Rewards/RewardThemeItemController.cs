@@ -59,13 +59,13 @@ namespace math.Scripts.Pages.Rewards
 				targetTransform.localScale = (Vector2.one * (float)scale);
 			};
 
-			// A BeginTime of minus the duration makes the scale-down start right after the
-			// scale-up, so a pulse takes about 0.5 s up and 0.5 s down.
+			// A BeginTime of the duration makes the scale-down start right after the scale-up,
+			// so a pulse takes 0.5 s up and 0.5 s down.
 			var secondScaleUp = new DoubleAnimation
 			{
 				From = maxScale,
 				To = 1,
-				BeginTime = -duration,
+				BeginTime = duration,
 				Duration = duration
 			};
 			secondScaleUp.Tick += delegate(object scale)

@@ -32,10 +32,8 @@ namespace math.Scripts.Pages.Settings
 			_titleButton = SettingsHelper.AddControl<TitleButton>();
 			_titleButton.UIButtonSimple.Click += delegate
 			{
-				// Turns off the collider so the title cannot be clicked again while the page goes
-				// back.
-				_titleButton.UIButtonSimple.GetComponent<BoxCollider>().enabled = false;
-				EntryPointBase.NavigationController.GoBack();
+				if (!IsAnimate)
+					EntryPointBase.NavigationController.GoBack();
 			};
 			_radioButtonGroup = SettingsHelper.AddControl<RadioButtonGroup>();
 			_radioButtonGroup.RadiobuttonsLabels = new System.Collections.Generic.Dictionary<IComparable, string>

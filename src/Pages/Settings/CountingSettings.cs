@@ -9,8 +9,7 @@ using NGUI.Scripts.UI;
 namespace math.Scripts.Pages.Settings
 {
 	/// <summary>
-	/// Settings bar for the counting range. Unlike the addition bar, the title click is ignored
-	/// while it animates.
+	/// Settings bar for the counting range. The new value is saved only in the full version.
 	/// </summary>
 	public class CountingSettings : SettingsBar
 	{
@@ -70,5 +69,24 @@ namespace math.Scripts.Pages.Settings
 	{
 		public UISprite Sprite;
 		public UIButtonSimple UIButtonSimple;
+	}
+
+	/// <summary>
+	/// A settings bar's title: a button whose label names the setting; a tap closes the bar.
+	/// </summary>
+	public class TitleButton : SettingsControlBase<object>
+	{
+		public UIButtonSimple UIButtonSimple;
+		public LabelLocalizer Localizer;
+		public UILabel Label;
+	}
+
+	/// <summary>
+	/// A caption between a settings bar's controls.
+	/// </summary>
+	public class SettingsLabel : SettingsControlBase<object>
+	{
+		public LabelLocalizer Localizer;
+		public UILabel Label;
 	}
 }

@@ -77,7 +77,7 @@ namespace math.Scripts.Pages.Settings
 					AppOptions.CountBalloons = _enumCountBalloons;
 					// The game type chosen when the bar opened decides which analytics event is
 					// logged.
-					FlurryAgent.Instance.logEvent((_gameType == FindMaxMinPage.GameType.FindMax)? "changed_preferences_in_ChooseMaxNumberActivity" : "changed_preferences_in_ChooseMinNumberActivity");
+					FlurryAgent.Instance.logEvent((_gameType == FindMaxMinPage.GameType.Max)? "changed_preferences_in_ChooseMaxNumberActivity" : "changed_preferences_in_ChooseMinNumberActivity");
 					EntryPointBase.NavigationController.GoBack();
 					if (DoneAction != null)
 						DoneAction();
