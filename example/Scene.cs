@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Assets.FenvilorLib.Unity3D.Application;
 using Assets.FenvilorLib.Unity3D.NGUI.Pages;
 using Assets.FenvilorLib.Unity3D.NGUI.ProgressTools;
@@ -13,6 +14,7 @@ using math.Scripts;
 using math.Scripts.Localizer;
 using math.Scripts.Pages;
 using math.Scripts.Pages.FindMatch;
+using math.Scripts.Pages.FindSolution;
 using math.Scripts.Pages.Rewards;
 using math.Scripts.Pages.Settings;
 using NGUI.Scripts.UI;
@@ -61,11 +63,22 @@ namespace Example
 			var gallery = BuildGallery(buy);
 			var memory = BuildMemoryPage();
 
+			var counting = ExercisePage<CountingPage>("Counting", 0);
+			counting.ItemsParent = Child(counting.gameObject, "Items").transform;
+			var item = Add<UISprite>(_prefabs, "Apple");
+			item.width = item.height = 100;
+			counting.ItemPrefab = item.gameObject;
+			counting.ButtonSettingsBar = Add<UIButtonLockable>(counting.gameObject, "Settings");
+			counting.CountingSettings = Bar<CountingSettings>(counting.gameObject);
+			var addition = FormulaPage<AdditionPage>("Addition", 1);
+			addition.ButtonSettingsBar = Add<UIButtonLockable>(addition.gameObject, "Settings");
+			addition.AdditionSettings = Bar<AdditionSettings>(addition.gameObject);
+
 			menu.CheckMarks = new GameObject[6];
-			for (var i = 0; i < 4; i++)
-			{
-				menu.CheckMarks[i] = Mark(menu.gameObject);
-			}
+			menu.CheckMarks[0] = Mark(Link(menu, "Counting", counting));
+			menu.CheckMarks[1] = Mark(Link(menu, "Addition", addition));
+			menu.CheckMarks[2] = Mark(Link(menu, "Subtraction", FormulaPage<SubtractionPage>("Subtraction", 2)));
+			menu.CheckMarks[3] = Mark(Link(menu, "Advanced", FormulaPage<AdvancedExercisePage>("Advanced", 3)));
 			menu.CheckMarks[4] = Mark(Link(menu, "Memory", memory));
 			menu.MaxButton = Add<UIButtonSimple>(menu.gameObject, "Max");
 			menu.CheckMarks[5] = Mark(menu.MaxButton.gameObject);
@@ -230,6 +243,38 @@ namespace Example
 			page.ActivityIndex = activityIndex;
 			page.PuzzleAssemblyPage = _puzzle;
 			page.PuzzleSelectionPage = _selection;
+			return page;
+		}
+
+		/// <summary>
+		/// A game page with four answers and a progress bar.
+		/// </summary>
+		private static T ExercisePage<T>(string name, int activityIndex, string answerName = "Answer") where T : FindSolutionBase, new()
+		{
+			var page = GamePage<T>(name, activityIndex);
+			page.AnswerSet = Add<AnswerSet>(page.gameObject, "Answers");
+			page.AnswerSet.Answers = new AnswerController[4];
+			for (var i = 0; i < page.AnswerSet.Answers.Length; i++)
+			{
+				page.AnswerSet.Answers[i] = Add<AnswerController>(page.AnswerSet.gameObject, answerName);
+				page.AnswerSet.Answers[i].Text = page.AnswerSet.Answers[i].gameObject.AddComponent<UILabel>();
+			}
+			page.ProgressBar = Progress(page.gameObject);
+			return page;
+		}
+
+		/// <summary>
+		/// An exercise page with a formula: its three parts, "=" and the answer.
+		/// </summary>
+		private static T FormulaPage<T>(string name, int activityIndex) where T : FindSolutionBase, new()
+		{
+			var page = ExercisePage<T>(name, activityIndex);
+			var formula = Add<FormulaSet>(page.gameObject, "Formula");
+			formula.Parts = new[] { Label(formula.gameObject, "Part", ""), Label(formula.gameObject, "Part", ""), Label(formula.gameObject, "Part", "") };
+			Label(formula.gameObject, "Equals", "=");
+			formula.Answer = Label(formula.gameObject, "Result", "?");
+			// A non-public [SerializeField] field, set as the inspector sets it.
+			typeof(FindSolutionBase).GetField("FormulaSet", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, formula);
 			return page;
 		}
 
