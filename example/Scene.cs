@@ -9,6 +9,7 @@ using Assets.FenvilorLib.Unity3D.Application;
 using Assets.FenvilorLib.Unity3D.NGUI.Pages;
 using Assets.FenvilorLib.Unity3D.NGUI.ProgressTools;
 using Assets.FenvilorLib.Unity3D.Settings;
+using Assets.FenvilorLib.Unity3D.Settings.ControlInit;
 using math.Pages;
 using math.Scripts;
 using math.Scripts.Localizer;
@@ -73,6 +74,18 @@ namespace Example
 			var addition = FormulaPage<AdditionPage>("Addition", 1);
 			addition.ButtonSettingsBar = Add<UIButtonLockable>(addition.gameObject, "Settings");
 			addition.AdditionSettings = Bar<AdditionSettings>(addition.gameObject);
+			var minMax = ExercisePage<FindMaxMinPage>("MaxMin", 5, "Balloon");
+			minMax.ButtonSettingsBar = Add<UIButtonLockable>(minMax.gameObject, "Settings");
+			minMax.FindMaxMinSettings = Bar<FindMaxMinSettings>(minMax.gameObject);
+			var countButtons = Add<SettingsTripleButtonSimple>(_prefabs, "BalloonsCount");
+			countButtons.ButtonSimple = new UIButtonSimple[3];
+			for (var i = 0; i < countButtons.ButtonSimple.Length; i++)
+			{
+				countButtons.ButtonSimple[i] = Label(countButtons.gameObject, "Count", (i + 2).ToString()).gameObject.AddComponent<UIButtonSimple>();
+				Mark(countButtons.ButtonSimple[i].gameObject);
+			}
+			minMax.FindMaxMinSettings.TripleButtonSimplePrefab = countButtons.gameObject;
+			menu.MinMaxPage = minMax;
 
 			menu.CheckMarks = new GameObject[6];
 			menu.CheckMarks[0] = Mark(Link(menu, "Counting", counting));
@@ -286,7 +299,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// An activity's check mark, under its menu button.
+		/// A check mark under a button, hidden.
 		/// </summary>
 		private static GameObject Mark(GameObject button)
 		{
