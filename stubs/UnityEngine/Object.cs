@@ -17,6 +17,10 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t = 0)
 		{
+			if (obj == null)
+			{
+				return;
+			}
 			if (t > 0)
 			{
 				Engine.DestroyLater(obj, t);

@@ -39,6 +39,17 @@ namespace math.Scripts.Pages.FindMatch
             Destroy(gameObject, LightningSeconds);
         }
 
+        /// <summary>
+        /// A matched cloud that leaves the screen before its lightning ends goes at once.
+        /// </summary>
+        private void OnDisable()
+        {
+            if (Completed)
+            {
+                Destroy(gameObject);
+            }
+        }
+
         private void OnClick()
         {
             _clickAction(this, _number);

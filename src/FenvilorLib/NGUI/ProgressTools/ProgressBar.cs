@@ -8,7 +8,8 @@ using UnityEngine;
 namespace Assets.FenvilorLib.Unity3D.NGUI.ProgressTools
 {
 	/// <summary>
-	/// A row of ItemsCount items filled by a share of the whole; an item may be filled in part.
+	/// A row of ItemsCount items filled by a share of the whole; an item may be filled in part. A
+	/// new fill or a redraw ends the fill in progress.
 	/// </summary>
 	public class ProgressBar : MonoBehaviour
 	{
@@ -17,9 +18,11 @@ namespace Assets.FenvilorLib.Unity3D.NGUI.ProgressTools
 		public float ItemsOffset = 60;
 		private readonly List<UISprite> _items = new List<UISprite>();
 		private float _filledItems;
+		private Storyboard _storyboard;
 
 		public void DrawProgressItems()
 		{
+			Destroy(_storyboard);
 			foreach (var item in _items)
 			{
 				Destroy(item.gameObject);
@@ -46,9 +49,10 @@ namespace Assets.FenvilorLib.Unity3D.NGUI.ProgressTools
 			}
 			var animation = new DoubleAnimation { From = _filledItems, To = share * ItemsCount, Duration = TimeSpan.FromSeconds(0.4) };
 			animation.Tick += value => SetFilledItems((float)value);
-			var storyboard = gameObject.AddComponent<Storyboard>();
-			storyboard.Children.Add(animation);
-			storyboard.Begin();
+			Destroy(_storyboard);
+			_storyboard = gameObject.AddComponent<Storyboard>();
+			_storyboard.Children.Add(animation);
+			_storyboard.Begin();
 		}
 
 		private void SetFilledItems(float filledItems)
