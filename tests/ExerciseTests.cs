@@ -67,6 +67,8 @@ namespace Tests
 			Assert.NotNull(Scene.Find("Picture", 1));
 			Assert.Null(Scene.Find("Piece" + (activity + 1), 1));
 			Assert.Contains(activity, AppOptions.GetCurrentRewardActivity().Skip(1));
+			Play.Run("click Back");
+			Assert.NotNull(Scene.Find("Answers", 1));
 			if (page == "Counting")
 			{
 				Assert.Equal(new[] { 1, 2, 3, 4, 5 }, asked.OrderBy(n => n));
@@ -82,11 +84,13 @@ namespace Tests
 			Play.Run("click Counting", "click Settings", "wait 0.5", "click Radio#3", "click Done", "wait 0.5");
 			Assert.Equal(EnumCountingRange.From1To5, AppOptions.CountningRange);
 			Assert.NotNull(Scene.Find("SettingsBar", 1));
-			Play.Run("click Title", "wait 0.5");
+			Play.Run("click Back", "wait 0.5");
 			Assert.Null(Scene.Find("SettingsBar", 1));
 
-			Play.Run("click Back", "click Addition", "click Settings", "wait 0.5", "click Back", "wait 0.5");
+			Play.Run("click Back", "click Addition", "click Settings", "wait 0.5", "click Title", "wait 0.5");
 			Assert.Equal(EnumAdditionRange.From0To5, AppOptions.AdditionRange);
+			Assert.Null(Scene.Find("SettingsBar", 1));
+			Play.Run("click Settings", "wait 0.5", "click Title", "wait 0.5");
 			Assert.Null(Scene.Find("SettingsBar", 1));
 			Assert.NotNull(Scene.Find("Formula", 1));
 		}
