@@ -155,7 +155,7 @@ namespace math.Scripts.Pages
                             {
                                 // The upper bound is excluded, so this picks
                                 // incorrect1..incorrect6.
-                                Application.AppMediaPlayer.PlayLocalizedSound(String.Format("incorrect{0}", UnityEngine.Random.Range(1, 7)));
+                                Application.AppMediaPlayer.PlayLocalizedSound(String.Format("incorrect{0}", UnityEngine.Random.Range(1, IncorrectSoundsCount)));
                             }
                             _answerAnimate = false;
                             return null;

@@ -149,7 +149,7 @@ namespace math.Scripts.Pages
             {
                 for (var j = 0; j < _cloudsCountVertically; j++)
                 {
-                    var c = (Cloud)Instantiate(CloudPrefab);
+                    var c = Instantiate(CloudPrefab);
                     c.transform.parent = CloudsContainer;
                     // Uniform scale that fits the 140x118 cloud into one cell without stretching
                     // it.
