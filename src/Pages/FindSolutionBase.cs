@@ -401,9 +401,9 @@ namespace math.Scripts.Pages
             {
                 return 0;
             }
-            int _retV = _selection[0];
+            int number = _selection[0];
             _selection.RemoveAt(0);
-            return _retV;
+            return number;
         }
 
         /// <summary>

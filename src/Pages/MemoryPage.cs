@@ -99,9 +99,9 @@ namespace math.Scripts.Pages
         private void Finish()
         {
             Application.AppMediaPlayer.StopAllSounds();            
-            foreach (var _cloud in _cloudsList)
+            foreach (var cloud in _cloudsList)
             {
-                Destroy(_cloud.gameObject);
+                Destroy(cloud.gameObject);
             }
             _cloudsList.Clear();
             SetBtnsVisible(true);
@@ -168,42 +168,42 @@ namespace math.Scripts.Pages
             _cloudsList.Shuffle();
             // Odd grids are not shown here; every size listed has an even number of cells, 6 to
             // 20.
-            int _setDoubledCloudCounter = _cloudsCountHorizontally * _cloudsCountVertically / 2;
-            List<int> _tempNumbersList = new List<int>();
+            int pairsCount = _cloudsCountHorizontally * _cloudsCountVertically / 2;
+            List<int> usedNumbers = new List<int>();
             _visibleTextOnClouds.Clear();
 
-            for (int i = 0; i < _setDoubledCloudCounter; i++)
+            for (int i = 0; i < pairsCount; i++)
             {
                 // Next excludes MaxNumber, so the start is 0..9, but the probe below can wrap up
                 // to 10.
                 var curNumb = _random.Next(MinNumber, MaxNumber);
-                var _number = curNumb;
+                var number = curNumb;
 
                 // Walks upward through 0..10, wrapping around, to the next unused number, so each
                 // pair gets a different value; with at most 10 pairs and 11 values a free one is
                 // always found.
-                while (_tempNumbersList.Contains(_number))
+                while (usedNumbers.Contains(number))
                 {
-                    _number++;
-                    if (_number > MaxNumber)
+                    number++;
+                    if (number > MaxNumber)
                     {
-                        _number = MinNumber;
+                        number = MinNumber;
                     }
-                    if (_number == curNumb)
+                    if (number == curNumb)
                     {
                         break;
                     }
                 }
 
-                _tempNumbersList.Add(_number);
+                usedNumbers.Add(number);
                 // The list is shuffled above, so consecutive entries form pairs at random grid
                 // positions.
                 var cloud1 = _cloudsList[i * 2];
                 var cloud2 = _cloudsList[i * 2 + 1];
                 cloud1.Pair = cloud2;
                 cloud2.Pair = cloud1;
-                cloud1.SetCloud(_number, CheckClouds);
-                cloud2.SetCloud(_number, CheckClouds);
+                cloud1.SetCloud(number, CheckClouds);
+                cloud2.SetCloud(number, CheckClouds);
             }
         }
 
