@@ -22,7 +22,7 @@ namespace math.Scripts.Pages
         public GameObject[] CheckMarks;
 
         private bool _needToAnimateActivity;
-        private List<int> _oppendActs;
+        private List<int> _openedActs;
 
         public override void OnNavigatedTo(object arg)
         {
@@ -94,22 +94,22 @@ namespace math.Scripts.Pages
             }
             // On the first call every current activity counts as already seen, so nothing animates
             // then.
-            if (_oppendActs == null)
+            if (_openedActs == null)
             {
-                _oppendActs = new List<int>();
-                _oppendActs.AddRange(acts);
+                _openedActs = new List<int>();
+                _openedActs.AddRange(acts);
             }
             else
             {
                 // If a recorded activity is no longer in the list, for example after progress was
                 // reset, the record is cleared and every current activity counts as new again.
-                var newAchActs = _oppendActs.Except(acts).ToList();
+                var newAchActs = _openedActs.Except(acts).ToList();
                 if (newAchActs.Count > 0)
                 {
-                    _oppendActs.Clear();
+                    _openedActs.Clear();
                 }
 
-                newAchActs = acts.Except(_oppendActs).ToList();
+                newAchActs = acts.Except(_openedActs).ToList();
                 // The sound plays only when requested, but new marks are animated and recorded
                 // either way.
                 if (_needToAnimateActivity && newAchActs.Count() > 0)
@@ -122,7 +122,7 @@ namespace math.Scripts.Pages
                     // Assumes every activity index is smaller than CheckMarks.Length; a larger
                     // index would throw.
                     AnimateObject(CheckMarks[newAchAct]);
-                    _oppendActs.Add(newAchAct);
+                    _openedActs.Add(newAchAct);
                 }
             }
         }

@@ -44,7 +44,7 @@ namespace math.Scripts.Pages.Rewards
 
 			_storyboard = gameObject.AddComponent<Storyboard>();
 			
-			var firstScaleUp = new DoubleAnimation
+			var scaleUp = new DoubleAnimation
 			{
 				From = 1,
 				To = maxScale,
@@ -54,27 +54,27 @@ namespace math.Scripts.Pages.Rewards
 					EasingMode = Assets.FenvilorLib.Unity3D.Animations.EasingFunction.EasingMode.EaseIn
 				}
 			};
-			firstScaleUp.Tick += delegate(object scale)
+			scaleUp.Tick += delegate(object scale)
 			{
 				targetTransform.localScale = (Vector2.one * (float)scale);
 			};
 
 			// A BeginTime of the duration makes the scale-down start right after the scale-up,
 			// so a pulse takes 0.5 s up and 0.5 s down.
-			var secondScaleUp = new DoubleAnimation
+			var scaleDown = new DoubleAnimation
 			{
 				From = maxScale,
 				To = 1,
 				BeginTime = duration,
 				Duration = duration
 			};
-			secondScaleUp.Tick += delegate(object scale)
+			scaleDown.Tick += delegate(object scale)
 			{
 				targetTransform.localScale = (Vector2.one * (float)scale);
 			};
 
-			_storyboard.Children.Add(firstScaleUp);
-			_storyboard.Children.Add(secondScaleUp);
+			_storyboard.Children.Add(scaleUp);
+			_storyboard.Children.Add(scaleDown);
 			_storyboard.Completed += delegate
 			{
 				_fakeBackgroundTransform.gameObject.SetActive(false);
